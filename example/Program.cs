@@ -15,7 +15,7 @@ public static class Host {
 	public static string Start() {
 		Application.RegisterLevel("title", () => { MainCamera(); new GameObject("Title").AddComponent<TitleScreen>(); });
 		Application.RegisterLevel("help", () => { MainCamera(); new GameObject("Help").AddComponent<HelpScreen>(); });
-		Application.RegisterLevel("main", () => MainCamera());
+		Application.RegisterLevel("main", Ward);
 		Application.LoadLevel("title");
 		Application.Step();
 		return Screen();
@@ -67,6 +67,58 @@ public static class Host {
 		}
 		return screen.AppendLine("--").ToString();
 	}
+
+	// The ward seen from above: beds along the top, the grey box and the ink boxes along the bottom.
+	static void Ward() {
+		MainCamera();
+		new GameObject("Player").AddComponent<PlayerScript>().moveSpeed = 0.2f;
+		HealthBarsScript bars = new GameObject("HealthBars").AddComponent<HealthBarsScript>();
+		bars.progressBarEmpty = new Texture2D(1, 1);
+		bars.progressBarFull = new Texture2D(1, 1);
+
+		GameObject patient = Painted("Patient");
+		PatientScript patientScript = patient.AddComponent<PatientScript>();
+		patientScript.deathSound = Sound("death");
+		patientScript.healedSound = Sound("healed");
+		patientScript.injuredSound = Sound("injured");
+		patient.AddComponent<BoxCollider>();
+		GameObject flask = Painted("Flask");
+		flask.AddComponent<FlaskScript>();
+
+		for(int i = 1; i <= 3; i++) {
+			GameObject bed = Interactive("Bed" + i, i * 5 - 10, 2);
+			bed.tag = "Bed";
+			bed.AddComponent<BedScript>().PatientPrefab = patient;
+			bed.GetComponent<BoxCollider>().size = new Vector3(2, 1, 3);
+		}
+		ItemDispenser items = Interactive("ItemDispenser", -6, -4).AddComponent<ItemDispenser>();
+		items.DispensedItem = flask;
+		items.interactSound = Sound("flask");
+		string[] inks = { "Cyan", "Magenta", "Yellow" };
+		Color[] colours = { Color.cyan, Color.magenta, new Color(1, 1, 0) };
+		for(int i = 0; i < 3; i++) {
+			PotionDispenser ink = Interactive(inks[i] + "Dispenser", i * 3 - 3, -4).AddComponent<PotionDispenser>();
+			ink.colour = colours[i];
+			ink.interactSound = Sound("ink");
+		}
+	}
+
+	// A prefab, kept out of the scene, with a small white texture.
+	static GameObject Painted(string name) {
+		GameObject prefab = new GameObject(name, false);
+		prefab.AddComponent<Renderer>().material = new Material { mainTexture = new Texture2D(2, 2) };
+		return prefab;
+	}
+
+	static GameObject Interactive(string name, float x, float z) {
+		GameObject thing = new GameObject(name);
+		thing.transform.position = new Vector3(x, 0, z);
+		thing.AddComponent<InteractiveThing>();
+		thing.AddComponent<BoxCollider>();
+		return thing;
+	}
+
+	static AudioClip Sound(string name) { return new AudioClip { name = name }; }
 
 	static void MainCamera() {
 		GameObject camera = new GameObject("Main Camera");
