@@ -3,10 +3,10 @@ using System.Collections.Generic;
 
 public class PlayerScript : MonoBehaviour {
 	/// <summary>
-	/// Lives count down past zero. A value below zero means game over, so three deaths from 3 end
+	/// Lives count down past zero. A value below zero means game over, so three deaths from 2 end
 	/// the game.
 	/// </summary>
-	public int lives = 3;
+	public int lives = 2;
 	private List<InteractiveThing> moveTargets;
 	public float moveSpeed;
 	public int score;

@@ -116,18 +116,36 @@ public class GameTests {
 	}
 
 	[Fact]
-	public void GameOverShowsTheScoreAndPlayAgainStartsAfresh() {
+	public void TheThirdDeathEndsTheGameAndPlayAgainStartsAfresh() {
 		Host.Run("click Play");
-		string screen = "";
-		while(!screen.Contains("You saved the lives of 0 adventurers!")) {
-			Host.Run("wait 5.5");
-			screen = Kill(1);
-		}
+		Host.Run("wait 5.5");
+		Assert.Contains("Lives remaining: 1", Kill(1));
+		Assert.Contains("Lives remaining: 0", Kill(2));
+		string screen = Kill(3);
+		Assert.Contains("You saved the lives of 0 adventurers!", screen);
 		Assert.DoesNotContain("Adventurers saved", screen);
-		Assert.DoesNotContain("box", screen);
 		Host.Run("wait 10");
+		Assert.DoesNotContain("box", Host.Screen());
 		Assert.Null(Patient(1));
-		Assert.Contains("Adventurers saved: 0        Lives remaining: 3", Host.Run("click Play again?"));
+		Assert.Contains("Adventurers saved: 0        Lives remaining: 2", Host.Run("click Play again?"));
 		Assert.True(Time.timeSinceLevelLoad < 0.1f);
+	}
+
+	// Patients are kept from dying, so the game runs on to 150 seconds.
+	static float GrowthAt(float seconds) {
+		while(Time.timeSinceLevelLoad < seconds) {
+			foreach(PatientScript patient in Object.FindObjectsOfType<PatientScript>()) patient.sickness = 0;
+			Application.Step();
+		}
+		float sickness = Patient(1).sickness;
+		Application.Step();
+		return Patient(1).sickness - sickness;
+	}
+
+	[Fact]
+	public void SicknessGrowsFasterOnlyFrom120Seconds() {
+		Host.Run("click Play");
+		Assert.Equal(0.01, GrowthAt(100), 4);
+		Assert.Equal(0.02, GrowthAt(150), 4);
 	}
 }
