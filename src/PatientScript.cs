@@ -101,7 +101,8 @@ public class PatientScript : MonoBehaviour {
 	void Interact() {
 		GameObject player = GameObject.Find("Player");
 		PlayerScript ps = player.GetComponent<PlayerScript>();
-		if(ps != null) {
+		// A patient that died earlier in this frame takes no potion.
+		if(ps != null && enabled) {
 			if(ps.carriedObject != null) {
 				// This assumes the only thing carried is a flask.
 				FlaskScript carriedFlask = ps.carriedObject.GetComponent<FlaskScript>();
@@ -144,6 +145,8 @@ public class PatientScript : MonoBehaviour {
 		PlayerScript ps = player.GetComponent<PlayerScript>();
 		
 		ps.PatientDied();
+		// Destroy waits for the end of the frame, so the patient stops updating now and cannot die twice.
+		enabled = false;
 		
 		AudioSource.PlayClipAtPoint(deathSound, transform.position);
 		

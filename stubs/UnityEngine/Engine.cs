@@ -32,8 +32,8 @@ namespace UnityEngine {
 				b.started = true;
 				b.Call("Start");
 			}
-			// An object being destroyed runs no more Updates.
-			foreach(MonoBehaviour b in behaviours.Where(b => !destroying.Contains(b.gameObject))) b.Call("Update");
+			// An object being destroyed still updates until the frame ends; a disabled behaviour does not.
+			foreach(MonoBehaviour b in behaviours.Where(b => b.enabled)) b.Call("Update");
 			foreach(var routine in routines.ToArray()) {
 				if(routine.steps.Current is WaitForSeconds wait && wait.until > Time.timeSinceLevelLoad) continue;
 				if(!routine.steps.MoveNext()) routines.Remove(routine);

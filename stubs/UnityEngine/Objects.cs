@@ -13,7 +13,7 @@ namespace UnityEngine {
 
 		public static Object Instantiate(Object original) { return original.Copy(); }
 
-		// The object leaves the scene at the end of the frame.
+		// The object leaves the scene at the end of the frame; a texture or material has nothing to free here.
 		public static void Destroy(Object obj) {
 			if(obj is GameObject go) Application.destroying.Add(go);
 		}
@@ -126,6 +126,8 @@ namespace UnityEngine {
 	}
 
 	public class MonoBehaviour : Component {
+		public bool enabled = true;
+
 		// Runs the routine to its first yield; the frame loop runs the rest.
 		public void StartCoroutine(IEnumerator routine) {
 			if(routine.MoveNext()) Application.routines.Add((this, routine));
