@@ -14,6 +14,12 @@ public class FlaskScript : MonoBehaviour {
 		UpdateColour();
 	}
 	
+	void OnDestroy() {
+		// The copies made in Start belong to this flask alone.
+		Destroy(renderer.material.mainTexture);
+		Destroy(renderer.material);
+	}
+	
 	void Update() {
 		
 	}

@@ -48,6 +48,12 @@ public class PatientScript : MonoBehaviour {
 		UpdateColour(colours);
 	}
 	
+	void OnDestroy() {
+		// The copies made in Start belong to this patient alone.
+		Destroy(renderer.material.mainTexture);
+		Destroy(renderer.material);
+	}
+	
 	void Update () {
 		if(playerScript.lives < 0) {
 			return;

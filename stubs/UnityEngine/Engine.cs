@@ -50,6 +50,7 @@ namespace UnityEngine {
 		static void Remove(GameObject go) {
 			go.transform.children.ToList().ForEach(child => Remove(child.gameObject));
 			go.transform.parent = null;
+			go.components.ForEach(c => c.Call("OnDestroy"));
 			go.destroyed = true;
 			go.components.ForEach(c => c.destroyed = true);
 			scene.Remove(go);
