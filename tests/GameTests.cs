@@ -99,7 +99,7 @@ public class GameTests {
 		Visit("Bed2");
 		Assert.InRange(other.sickness - sickness, 33, 35);
 		Assert.Null(Player.carriedObject);
-		// A potion that kills costs one life, though the patient updates once more before it leaves.
+		// A potion that kills costs one life, though the patient leaves only when the frame ends.
 		Visit("ItemDispenser");
 		other.sickness = 90;
 		Assert.Contains("Lives remaining: 1", Visit("Bed2"));
