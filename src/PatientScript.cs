@@ -96,11 +96,11 @@ public class PatientScript : MonoBehaviour {
 		
 		requiredColour = new Color(1 - tc, 1 - tm, 1 - ty);
 		Texture2D tex2d = (Texture2D) renderer.material.mainTexture;
-		Color [] colours0 = new Color [renderer.material.mainTexture.width * renderer.material.mainTexture.height];
-		for(int i = colours0.Length - 1; i >= 0; i--)
-			colours0[i] = requiredColour;
+		Color [] pixels = new Color [renderer.material.mainTexture.width * renderer.material.mainTexture.height];
+		for(int i = pixels.Length - 1; i >= 0; i--)
+			pixels[i] = requiredColour;
 		
-		tex2d.SetPixels(colours0);
+		tex2d.SetPixels(pixels);
 		tex2d.Apply(true);
 	}
 	
