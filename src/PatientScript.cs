@@ -62,9 +62,9 @@ public class PatientScript : MonoBehaviour {
 		float sd = 0.01f;
 		// After 90 seconds the growth rate rises by 0.005 per frame for every further 30 seconds.
 		// Example: at 150 seconds it is 0.02.
-		int minus = (int)((Time.timeSinceLevelLoad - 90) / 30);
-		if(minus > 0) {
-			sd += 0.005f * minus;
+		int periods = (int)((Time.timeSinceLevelLoad - 90) / 30);
+		if(periods > 0) {
+			sd += 0.005f * periods;
 		}
 		sickness += sd;
 		if(sickness > 100) {
