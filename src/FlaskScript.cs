@@ -7,8 +7,7 @@ public class FlaskScript : MonoBehaviour {
 	
 	void Start () {
 		// make there be a *copy* of the texture so I can make it unique
-		Texture tmp = (Texture)Instantiate(renderer.material.mainTexture);
-		renderer.material.mainTexture = tmp;
+		renderer.material.mainTexture = (Texture)Instantiate(renderer.material.mainTexture);
 		
 		colours = new List<Color>();
 		UpdateColour();

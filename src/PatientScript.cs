@@ -17,8 +17,7 @@ public class PatientScript : MonoBehaviour {
 		playerScript = player.GetComponent<PlayerScript>();
 		
 		// make there be a *copy* of the texture so I can make it unique
-		Texture tmp = (Texture)Instantiate(renderer.material.mainTexture);
-		renderer.material.mainTexture = tmp;
+		renderer.material.mainTexture = (Texture)Instantiate(renderer.material.mainTexture);
 		
 		List<Color> colours = new List<Color>();
 		int ncols = 0;
